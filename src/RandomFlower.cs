@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class RandomFlower : MonoBehaviour {
+	
+	public float FlowerTimer;
+	public float timer;
+	private int randomTry;
+	public GameObject flower;
+	public string tagCheck;
+	public static bool noFlower;
+	// Use this for initialization
+	void Start () {
+		// Skipped when noFlower is set, but only for the prefab named "Flower".
+		if(noFlower && this.flower.name == "Flower")
+			this.enabled = false;
+		if(Camera.main.GetComponent<LoadMap>().tutor)
+			this.enabled = false;
+		timer = FlowerTimer;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		timer -= Time.deltaTime;
+		if(timer < 0)
+		{
+			timer = FlowerTimer;
+			Vector3 MyPos = new Vector3(0,0,0);
+			int count = 0;
+			foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
+				if(Home != null)				
+				{
+					count ++;
+					MyPos += Home.transform.position;
+				}
+			}
+			// With no homes count is zero and the centre becomes NaN, so no spot passes the
+			// checks.
+			MyPos /= count;
+			
+			// Up to 100 tries for a spot at least 4 units from every home and inside ±30; if all
+			// fail, nothing spawns this round.
+			for(int randomTry = 0; randomTry < 100; randomTry ++)
+			{
+				bool Rnd = true;
+				Vector3 randomPos = new Vector3(MyPos.x + Random.Range(-15,15), MyPos.y + Random.Range(-15,15), 0);
+				foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
+					if(Home != null && Vector3.Distance(randomPos, Home.transform.position) < 4)
+					{
+						Rnd = false;	
+					}
+				}
+				if(Mathf.Abs(randomPos.x) > 30 || Mathf.Abs(randomPos.y) > 30)
+					Rnd = false;
+				// Only one item with tagCheck may exist at a time.
+				if(Rnd && GameObject.FindGameObjectWithTag(tagCheck) == null)
+				{
+					GameObject tmpF = (GameObject)Instantiate(flower);
+					tmpF.transform.position = randomPos;
+					break;
+				}
+			}
+		}
+	}
+}

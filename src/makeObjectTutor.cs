@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class makeObjectTutor : MonoBehaviour {
+
+    public GameObject inst;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+    /// <summary>
+    /// Spawns a copy of inst at this object's position. The copy is not parented.
+    /// </summary>
+    public void makeObject()
+    {
+        GameObject PromObject = (GameObject)Instantiate(inst);
+        PromObject.transform.position = this.transform.position;
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
