@@ -399,7 +399,7 @@ public class Home : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Only units of this home's team that are in the normal state count.
+	/// Only units of this home's team that are in the nearHome state count.
 	/// </summary>
 	public void recalculateUnitCount()
 	{
@@ -409,7 +409,7 @@ public class Home : MonoBehaviour {
 	    	if (u.tag=="unit")
 	    	{
 	    		
-	    		if (u.GetComponent<UnitModel>().CurrentState==UnitModel.states.normal)
+	    		if (u.GetComponent<UnitModel>().CurrentState==UnitModel.states.nearHome)
 	    		{
 	    			if (u.GetComponent<UnitModel>().myId==Id)
 	    			{
@@ -430,7 +430,7 @@ public class Home : MonoBehaviour {
 		foreach ( Transform u in this.gameObject.GetComponentsInChildren<Transform>() )
 	    {
 	    	// Picks the defender closest to the enemy in the xy plane.
-	    	if (u.tag=="unit" && u.GetComponent<UnitModel>().CurrentState==UnitModel.states.normal && u.GetComponent<UnitModel>().myId!=enemy.GetComponent<UnitModel>().myId)
+	    	if (u.tag=="unit" && u.GetComponent<UnitModel>().CurrentState==UnitModel.states.nearHome && u.GetComponent<UnitModel>().myId!=enemy.GetComponent<UnitModel>().myId)
 	    	{
 	    		count++;
 	    		float dist=Vector2.Distance(new Vector2(u.position.x,u.position.y),new Vector2(enemy.transform.position.x,enemy.transform.position.y));
