@@ -188,6 +188,10 @@ public static class Host
 			foreach (UnitModel u in team.Take(6)) s.Append(At(u.gameObject));
 			s.Append("\n");
 		}
+		foreach (GameObject o in scene.Where(o => o.GetComponent<showGo>() != null)) s.Append("fog flying" + At(o) + "\n");
+		HelpBar bar = scene.Select(o => o.GetComponent<HelpBar>()).FirstOrDefault(b => b != null);
+		if (bar != null && bar.planes != null && bar.planes.Count > 0)
+			s.Append("power bar: " + string.Join(" ", bar.planes.Select(p => p.renderer.material.name + " " + p.transform.localScale.x.ToString("F0", CultureInfo.InvariantCulture))) + "\n");
 		foreach (GameObject o in scene.Where(o => o.tag == "pautina" && o.GetComponent<Pautina>() != null))
 			s.Append("web holding " + o.GetComponent<Pautina>().units.Count(u => u != null && u.GetComponent<UnitModel>().inPaut) + " flies" + At(o) + "\n");
 		User user = scene.Select(o => o.GetComponent<User>()).FirstOrDefault(u => u != null);

@@ -20,9 +20,8 @@ public class GuiInMap : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held, so holding Escape flips the pause state
-        // each frame.
-        if (iAmPause && Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame Escape goes down, so each press flips the pause once.
+        if (iAmPause && Input.GetKeyDown(KeyCode.Escape))
         {
             Pause();
         }

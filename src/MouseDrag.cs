@@ -89,10 +89,6 @@ public class MouseDrag : MonoBehaviour {
 			
 			delta=rawdelta*Time.deltaTime*moveSpeed;
 			
-			// Both world points are zero here, so delta ends up zero and the camera does not move
-			// in this branch.
-			delta=pointEnd-point;
-			
 		}
 		
 		
