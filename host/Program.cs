@@ -180,7 +180,7 @@ public static class Host
 			Home home = o.GetComponent<Home>();
 			if (home == null || !home.enabled || Engine.loadedLevel == "settings") continue;
 			s.Append((home.iAmFlower ? "flower " : "heap ") + o.name + " owner " + home.Id + " units " + home.unitCount
-				+ (home.iAmFlower ? (o.tag == "home" ? " grown" : " appearing") : " of " + home.maxCount) + At(o) + "\n");
+				+ (home.iAmFlower ? (o.tag == "home" ? " " + o.renderer.material?.name : " appearing") : " of " + home.maxCount) + At(o) + "\n");
 		}
 		foreach (var team in scene.Select(o => o.GetComponent<UnitModel>()).Where(u => u != null).GroupBy(u => u.myId).OrderBy(g => g.Key))
 		{
