@@ -27,6 +27,7 @@ public sealed class Play : IDisposable
 	{
 		string said = string.Concat(commands.Select(Host.Do));
 		Assert.Empty(Engine.errors);
+		Assert.DoesNotMatch("^(no button|nothing named|unknown)", said);
 		return said;
 	}
 

@@ -15,9 +15,11 @@ public class UILabel : MonoBehaviour
 	public string text;
 }
 
+/// <summary>While enabled, the object stands at to (a tween of no length).</summary>
 public class TweenPosition : MonoBehaviour
 {
 	public Vector3 to;
+	void Update() { transform.localPosition = to; }
 }
 
 public class TweenScale : MonoBehaviour
