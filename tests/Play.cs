@@ -31,7 +31,21 @@ public sealed class Play : IDisposable
 		return said;
 	}
 
+	/// <summary>From the start menu into level n (unlocked first), through the countdown.</summary>
+	public void Level(int n, string waitAfter = "wait 4")
+	{
+		Data.save(n, false);
+		Do("press Play", "press " + n, "press Play", waitAfter);
+	}
+
+	public static Home Heap(string name) { return Find(name).GetComponent<Home>(); }
+	public static UnitModel[] Flies(int owner)
+	{
+		return Engine.Scene().Select(o => o.GetComponent<UnitModel>()).Where(u => u != null && u.myId == owner).ToArray();
+	}
+
 	public static GameObject Find(string name) { return Engine.Scene().First(o => o.name == name && o.activeInHierarchy); }
+	public static bool Shown(string name) { return Engine.Scene().First(o => o.name == name).activeInHierarchy; }
 	public static T One<T>() where T : class { return Engine.Scene().Select(o => o.GetComponent<T>()).First(c => c != null); }
 
 	public void Dispose() { Directory.Delete(save, true); }
