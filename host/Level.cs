@@ -127,7 +127,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>Root Flower (iAmFloweer, the appearing clip) with the child Flower that holds the Home.</summary>
-	static GameObject FlowerPrefab()
+	static GameObject FlowerPrefab(GameObject flyAway)
 	{
 		GameObject root = Prefab("Flower");
 		root.tag = "flower";
@@ -138,6 +138,7 @@ public static partial class Scenes
 		home.iAmFlower = true;
 		home.Flowers = Materials("flower", 7);
 		home.dtimeForFlower = 2;
+		home.flyAway = flyAway;
 		home.radius = home.homeRadius = 1.5f;
 		home.Fade = Fade(root);
 		home.FlyToHome = Obj("FlyToHome", root);
@@ -189,7 +190,6 @@ public static partial class Scenes
 	{
 		float w = Screen.width / 2f, h = Screen.height / 2f;
 		UI(1000, false);
-		GameObject flower = FlowerPrefab();
 		GameObject cam = Obj("Main Camera", null, 0, 0, -10);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>().orthographicSize = 24;
@@ -203,6 +203,7 @@ public static partial class Scenes
 		back.AddComponent<BoxCollider>();
 		List<GameObject> flies = Flies();
 		GameObject flyAway = Sound("FlyAwaySound");
+		GameObject flower = FlowerPrefab(flyAway);
 		var map = cam.AddComponent<LoadMap>();
 		map.tutor = tutor;
 		map.HomeKaka = HomePrefab("HomeKaka", 30, 0.04f, flies, flyAway);

@@ -64,6 +64,9 @@ public class Pautina : MonoBehaviour {
 		GetComponent<BoxCollider>().size = new Vector3(0,0,0);
 		foreach(GameObject Unit in units)
 		{
+			// A fly that died in the web is gone; the others still go free.
+			if(Unit == null)
+				continue;
 			Unit.GetComponent<UnitModel>().inPaut = false;
 			Unit.GetComponent<UnitModel>().speed = Unit.GetComponent<UnitModel>().normalSpeed;
 		}
