@@ -77,7 +77,7 @@ public static partial class Scenes
 			box.size = new Vector3(0.5f, 0.5f, 2);
 			var u = fly.AddComponent<UnitModel>();
 			u.speed = u.normalSpeed = 4;
-			u.rotateSpeed = 300;
+			u.rotateSpeed = 600;
 			u.maxDistance = 1.5f;
 			u.minDistance = 0.5f;
 			u.deathRadius = 0.3f;

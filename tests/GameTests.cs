@@ -24,7 +24,10 @@ public class GameTests
 		Assert.True(Play.Find("Pause").activeSelf);
 		Assert.Equal(12, Cam.orthographicSize);
 		Assert.InRange(Cam.transform.position.x, -30 + 12f * 16 / 9 - 0.01f, 0);
-		Assert.Equal(2, Play.One<HelpBar>().planes.Count);
+		var bar = Play.One<HelpBar>().planes;
+		Assert.Equal(2, bar.Count);
+		Assert.Equal(2 * 1280, bar[1].transform.localScale.x, 1);
+		Assert.InRange(bar[0].transform.localScale.x, 1, 2 * 1280 - 1);
 	}
 
 	[Fact]
@@ -53,6 +56,22 @@ public class GameTests
 		play.Do("wait 8");
 		Assert.Equal(1, neutral.Id);
 		Assert.True(neutral.unitCount > 0);
+	}
+
+	[Fact]
+	public void FliesFightFlyForFlyAndTakeAnEnemyHeap()
+	{
+		using var play = new Play();
+		play.Level(2);
+		Home ai = Play.Heap("Home_2");
+		foreach (UnitModel u in Play.Flies(2).Skip(2)) u.myDeath();
+		play.Do("wait 0.05");
+		int mine = Play.Flies(1).Length;
+		play.Do("click Home_1", "click Home_2", "wait 10");
+		Assert.Equal(1, ai.Id);
+		Assert.Empty(Play.Flies(2));
+		Assert.InRange(Play.Flies(1).Length, mine - 2, mine + 2);
+		Assert.True(ai.unitCount > 0);
 	}
 
 	[Fact]
