@@ -53,9 +53,9 @@ public static class Host
 	{
 		for (int i = 0; i < frames && !Engine.quit; i++)
 		{
-			string level = Engine.loadedLevel;
+			int loads = Engine.loads;
 			Engine.Step(Frame);
-			if (i == frames - 1 && level != Engine.loadedLevel) Engine.Step(Frame);
+			if (i == frames - 1 && loads != Engine.loads) Engine.Step(Frame);
 		}
 	}
 
