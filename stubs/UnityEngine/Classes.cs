@@ -124,7 +124,7 @@ namespace UnityEngine
 		static bool held, down, up;
 		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		static float scroll;
-		static Touch[] touches = new Touch[0];
+		static readonly Touch[] touches = new Touch[0];
 
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
@@ -150,12 +150,8 @@ namespace UnityEngine
 			if (!pressed) keysHeld.Remove(key);
 		}
 		public static void Scroll(float amount) { scroll = amount; }
-		public static void Touches(params Vector2[] points)
-		{
-			touches = Array.ConvertAll(points, p => new Touch { position = p });
-		}
 		internal static void NextFrame() { down = up = false; keysDown.Clear(); scroll = 0; }
-		internal static void Clear() { held = false; NextFrame(); keysHeld.Clear(); touches = new Touch[0]; }
+		internal static void Clear() { held = false; NextFrame(); keysHeld.Clear(); }
 	}
 
 	public static class Time
@@ -167,9 +163,9 @@ namespace UnityEngine
 		public static float realtimeSinceStartup;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXEditor, WindowsEditor }
-	public enum KeyCode { None, Escape, Space, Return }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public enum RuntimePlatform { Android }
+	public enum KeyCode { None, Escape }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Application
 	{
@@ -242,7 +238,6 @@ namespace UnityEngine
 		{
 			states[name] = new AnimationState { length = length, endMessage = endMessage };
 		}
-		public bool isPlaying { get { return playing != null; } }
 		public void Play(string name) { playing = states[name]; }
 		internal override Component Clone()
 		{

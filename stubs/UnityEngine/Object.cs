@@ -84,7 +84,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public int layer;
 		internal bool activeSelfValue = true;
 		internal bool keep;
 		internal bool prefab;
@@ -106,7 +105,7 @@ namespace UnityEngine
 		{
 			get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { get { return activeInHierarchy; } }
 		public void SetActive(bool value) { activeSelfValue = value; }
 		internal bool inScene { get { return !destroyed && !transform.root.gameObject.prefab; } }
 
@@ -151,7 +150,6 @@ namespace UnityEngine
 				if (c is Behaviour && !c.destroyed) Engine.Call(c, method, arg);
 		}
 
-		public static GameObject Find(string name) { return Engine.Scene().Find(o => o.name == name && o.activeInHierarchy); }
 		public static GameObject FindWithTag(string tag) { return Engine.Scene().Find(o => o.tag == tag && o.activeInHierarchy); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -161,7 +159,7 @@ namespace UnityEngine
 
 		internal GameObject CopyTree(Transform parent, Dictionary<object, object> map)
 		{
-			var copy = new GameObject(name) { tag = tag, layer = layer, activeSelfValue = activeSelfValue };
+			var copy = new GameObject(name) { tag = tag, activeSelfValue = activeSelfValue };
 			map[this] = copy;
 			copy.transform.CopyFrom(transform);
 			map[transform] = copy.transform;
@@ -190,7 +188,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>().ToArray(); }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public void SendMessage(string method, object arg = null) { gameObject.SendMessage(method, arg); }
 		internal virtual Component Clone() { return (Component)MemberwiseClone(); }
 	}
 
