@@ -11,6 +11,7 @@ public class MenuTests
 	{
 		using var play = new Play();
 		Assert.Equal("menu-logo", Sprite("Logo"));
+		Assert.True(Play.Find("Music").GetComponent<AudioSource>().enabled);
 		Assert.Equal(new Vector3(-150, -46, -35), Play.Find("SettingsSlide").transform.localPosition);
 		play.Do("press Settings", "press Language", "press Back");
 		Assert.Equal("menu-logo2", Sprite("Logo"));
@@ -33,6 +34,8 @@ public class MenuTests
 		Assert.Equal("fly0-red", Play.Find("PreviewFly1").renderer.material.name);
 		Assert.Equal("base0", Play.Find("PreviewHeap1").renderer.material.name);
 		Assert.True(RandomFlower.noFlower && HelpBar.notWork && Data.musicOff);
+		play.Do("press Back");
+		Assert.False(Play.Find("Music").GetComponent<AudioSource>().enabled);
 	}
 
 	[Fact]
@@ -62,6 +65,7 @@ public class MenuTests
 	{
 		using var play = new Play();
 		play.Do("press Play");
+		Assert.True(Play.Shown("Music"));
 		Assert.False(Locked(1));
 		Assert.True(Locked(2));
 		Assert.Equal(72, Engine.Scene().Count(o => o.name == "LevelButton(Clone)"));
