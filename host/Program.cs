@@ -185,7 +185,7 @@ public static class Host
 		foreach (var team in scene.Select(o => o.GetComponent<UnitModel>()).Where(u => u != null).GroupBy(u => u.myId).OrderBy(g => g.Key))
 		{
 			s.Append("flies owner " + team.Key + ": " + team.Count() + " at");
-			foreach (UnitModel u in team.Take(6)) s.Append(At(u.gameObject));
+			foreach (UnitModel u in team.OrderBy(u => OnScreen(u.gameObject) ? 0 : 1).Take(6)) s.Append(At(u.gameObject));
 			s.Append("\n");
 		}
 		foreach (GameObject o in scene.Where(o => o.GetComponent<showGo>() != null)) s.Append("fog flying" + At(o) + "\n");
