@@ -21,6 +21,15 @@ public static partial class Scenes
 		return list;
 	}
 
+	/// <summary>A clip that plays as its object starts and sends message to it when it ends.</summary>
+	static void AutoClip(GameObject go, string clip, float length, string message)
+	{
+		var animation = go.AddComponent<Animation>();
+		animation.AddClip(clip, length, message);
+		animation.clip = clip;
+		animation.playAutomatically = true;
+	}
+
 	static GameObject Speach(bool tutor)
 	{
 		GameObject root = Prefab(tutor ? "SpeachTutor" : "Speach");
@@ -44,10 +53,7 @@ public static partial class Scenes
 		root.AddComponent<DestoryAfterTime>().timer = 3;
 		label.enabled = false;
 		text.AddComponent<LabelVisible>().label = text;
-		var show = text.AddComponent<Animation>();
-		show.AddClip("ShowText", 0.2f, "LabelTrue");
-		show.clip = "ShowText";
-		show.playAutomatically = true;
+		AutoClip(text, "ShowText", 0.2f, "LabelTrue");
 		return root;
 	}
 
@@ -143,10 +149,7 @@ public static partial class Scenes
 		home.Fade = Fade(root);
 		home.FlyToHome = Obj("FlyToHome", root);
 		root.AddComponent<iAmFloweer>().main = flower;
-		var appear = root.AddComponent<Animation>();
-		appear.AddClip("FlowerAppear", 2, "makeMeFlower");
-		appear.clip = "FlowerAppear";
-		appear.playAutomatically = true;
+		AutoClip(root, "FlowerAppear", 2, "makeMeFlower");
 		return root;
 	}
 
