@@ -94,8 +94,11 @@ public class SettingButtons : MonoBehaviour {
 
 		}
 		// Start is rerun to redraw every language-dependent sprite. It also resets _type and
-		// _baseType to the applied selection.
+		// _baseType to the applied selection, so the base preview and the buy buttons follow.
 		Start();
+		setHomeView();
+		buySkins.SetActive(false);
+		buyBases.SetActive(false);
 		CheckSettings.saveSettings();
 	}
 

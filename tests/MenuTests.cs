@@ -22,9 +22,12 @@ public class MenuTests
 	public void SettingsChangeTheScreenAndSurviveARestart()
 	{
 		using var play = new Play();
-		play.Do("press Settings", "press Sound", "press Hints", "press Bonus", "press Color", "press Bases", "press Language");
+		play.Do("press Settings", "press Sound", "press Hints", "press Bonus", "press Color", "press Bases");
 		Assert.Equal("base1", Play.Find("PreviewHeap1").renderer.material.name);
 		Assert.True(Play.Find("BuyBase").activeSelf);
+		play.Do("press Language");
+		Assert.Equal("base0", Play.Find("PreviewHeap1").renderer.material.name);
+		Assert.False(Play.Shown("BuyBase"));
 		play.Restart();
 		play.Do("press Settings");
 		Assert.Equal("04-menu-knopka-zvuk02", Sprite("Sound"));
