@@ -784,8 +784,8 @@ public class UnitModel : MonoBehaviour {
 	}
 	/// <summary>
 	/// Wander loop around home. The fly always moves along dirrectionObject.up and turns at a fixed
-	/// rate toward pointNear; angle / |angle| gives only the turn direction. If angle is exactly 0,
-	/// that division is NaN. On reaching the point, outPoint makes the fly overshoot once by up to
+	/// rate toward pointNear; angle / |angle| gives only the turn direction, and at an angle of 0
+	/// it does not turn. On reaching the point, outPoint makes the fly overshoot once by up to
 	/// currentDistance along +x and +y, and after that it requests a new point from the heap.
 	/// </summary>
 	private void checkNearHomeFly () {
@@ -818,7 +818,8 @@ public class UnitModel : MonoBehaviour {
 			{
 				transform.position += dirrectionObject.transform.up *speed* Time.deltaTime;
 			}
-			dirrectionObject.transform.Rotate(0, 0, rotateSpeed * Time.deltaTime * angle / Mathf.Abs(angle));
+			if(angle != 0)
+				dirrectionObject.transform.Rotate(0, 0, rotateSpeed * Time.deltaTime * angle / Mathf.Abs(angle));
 			if(test)
 			{
 				Debug.Log(Vector3.Distance(transform.position,pointNear));

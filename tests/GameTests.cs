@@ -44,6 +44,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AFlyHeadingStraightAtItsWanderPointKeepsFlying()
+	{
+		using var play = new Play();
+		play.Level(2);
+		UnitModel fly = Play.Flies(1).First(u => u.CurrentState == UnitModel.states.nearHome);
+		fly.dirrectionObject.transform.rotation = Quaternion.identity;
+		typeof(UnitModel).GetField("pointNear", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(fly, fly.transform.position + new Vector3(0, 5, 0));
+		play.Do("wait 1");
+		Assert.False(float.IsNaN(fly.transform.position.x + fly.dirrectionObject.transform.up.x));
+	}
+
+	[Fact]
 	public void TappingTwoHeapsSendsHalfAndTakesANeutralHeap()
 	{
 		using var play = new Play();
