@@ -25,8 +25,8 @@ public class CheckSettings : MonoBehaviour {
 		{
 			StreamReader rd = new StreamReader(Application.persistentDataPath+"/Settings.sv");
 			string xmlLoad = rd.ReadToEnd();
-			setting = XmlUtility.XmlStr2Obj<_settings>(xmlLoad);
 			rd.Close();
+			setting = XmlUtility.XmlStr2Obj<_settings>(xmlLoad);
 			// Static fields are only pushed after a successful parse.
 			setSettings();
 			}

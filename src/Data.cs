@@ -57,9 +57,9 @@ public class Data : MonoBehaviour {
 		try{
 			StreamReader sr = new StreamReader(Application.persistentDataPath+"/SaveLVs.sv");
 			string data=sr.ReadToEnd();
+			sr.Close();
 			LevelsIPassed=XmlUtility.XmlStr2Obj<List<int>>(data);
 			
-			sr.Close();
 		}
 		catch (Exception)
 		{

@@ -32,13 +32,17 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void ABrokenSettingsFileFallsBackToDefaults()
+	public void BrokenSaveFilesFallBackToDefaultsAndAreLetGo()
 	{
 		using var play = new Play();
 		File.WriteAllText(Path.Combine(play.save, "Settings.sv"), "<not settings");
+		File.WriteAllText(Path.Combine(play.save, "SaveLVs.sv"), "<not levels");
 		play.Restart();
 		Assert.Equal("english", CheckSettings.setting.language);
 		Assert.Contains("<_settings", File.ReadAllText(Path.Combine(play.save, "Settings.sv")));
+		Assert.Equal(new[] { 1 }, Data.LevelsIPassed);
+		foreach (string file in new[] { "Settings.sv", "SaveLVs.sv" })
+			new FileStream(Path.Combine(play.save, file), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 	}
 
 	[Fact]
