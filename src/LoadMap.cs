@@ -200,9 +200,8 @@ public class LoadMap : MonoBehaviour {
 		foreach(LoadHome LH in listHomes)
 		{
 			Debug.Log(LH.type + " " + LH.team);
-			// This empty object stays in the scene when type is neither 1 nor 2, and
-			// GetComponentInChildren below then finds no Home.
-			GameObject tmpOBJ = new GameObject();
+			// Only types 1 and 2 make a home; any other type leaves tmpOBJ null.
+			GameObject tmpOBJ = null;
 			if(LH.type == 1)
 				tmpOBJ = (GameObject)Instantiate(HomeRabish);
 			if(LH.type == 2)

@@ -29,8 +29,9 @@ public class MouseClickInGame : MouseClick {
 		{
 			fingerTime -= Time.deltaTime;
 		}
-		// If the selected home stops having Id 1, it loses its highlight and the selection.
-		if (firstObject != null && firstObject.GetComponent<Home>().Id != 1)
+		// Outside checkMode, if the selected home stops having Id 1, it loses its highlight and the
+		// selection.
+		if (!checkMode && firstObject != null && firstObject.GetComponent<Home>().Id != 1)
 		{
 			firstObject.GetComponent<Home>().RemoveFade();
 			firstObject = null;

@@ -14,6 +14,7 @@ public class TweenWithCamera : MonoBehaviour {
 		// Random depth offset between -2 and -5 so overlapping labels don't sit at one depth.
 		dist = -2 + Random.value * -3;
 		lastSz = UnityEngine.Camera.mainCamera.orthographicSize / normalCameraSize;
+		this.transform.localScale = myNormalSize * lastSz;
 	}
 	
 	// Update is called once per frame

@@ -21,7 +21,7 @@ public class WriteGuiText : MonoBehaviour {
 		if (stringToWrite.Length < 15) {
 			str1 = stringToWrite;
 			count = 1;
-		} else if (stringToWrite.Length < 30) {
+		} else {
 			count = 2;
 			string[] words = stringToWrite.Split(' ');
 			string tmp = string.Empty;
