@@ -93,23 +93,23 @@ public class HelpBar : MonoBehaviour {
 	{
 		int i=1;
 		
-		GameObject fstr=(GameObject)Instantiate(plane); 
+		GameObject playerBar=(GameObject)Instantiate(plane); 
 		// The first bar is the player, then one per object tagged "ai", in find order, so bar and
 		// power indexes line up.
-		fstr.renderer.material=colors[Home.startColor];
-		fstr.transform.parent=this.transform;
+		playerBar.renderer.material=colors[Home.startColor];
+		playerBar.transform.parent=this.transform;
 		
-		planes.Add(fstr);
+		planes.Add(playerBar);
 	
 		
 		foreach ( GameObject u in GameObject.FindGameObjectsWithTag("ai"))
 		{
-			GameObject str=(GameObject)Instantiate(plane); 
-			str.transform.parent=this.transform;
+			GameObject bar=(GameObject)Instantiate(plane); 
+			bar.transform.parent=this.transform;
 			
 			if (Home.startColor==0)
 			{
-				str.renderer.material=colors[i];
+				bar.renderer.material=colors[i];
 			}
 			else
 			{
@@ -117,15 +117,15 @@ public class HelpBar : MonoBehaviour {
 				// Home.makeUnit.
 				if (u.GetComponent<AI>().AiId==(Home.startColor+1))
 				{
-					str.renderer.material=colors[0];
+					bar.renderer.material=colors[0];
 				}
 				else
 				{
-					str.renderer.material=colors[i];
+					bar.renderer.material=colors[i];
 				}
 			}
 			
-			planes.Add(str);
+			planes.Add(bar);
 			
 			i++;
 			ais.Add(u);

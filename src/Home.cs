@@ -57,7 +57,7 @@ public class Home : MonoBehaviour {
 		// is the tutorial.
 		if (this.gameObject.name=="Flower")
 		{
-			GameObject minone=null;
+			GameObject nearest=null;
 			float minRadius=100000;
 			foreach (GameObject u in GameObject.FindGameObjectsWithTag("home"))
 			{
@@ -67,15 +67,15 @@ public class Home : MonoBehaviour {
 					if (dist<minRadius)
 					{
 						minRadius=dist;
-						minone=u;
+						nearest=u;
 					}
 				}
 			}
-			if (minone!=null)
+			if (nearest!=null)
 			{
-				GameObject str=minone.GetComponent<Home>().getOneUnit();
-				if (str!=null&&Camera.main.GetComponent<LoadMap>().tutor==false)
-				str.GetComponent<UnitModel>().makeSpeach(4);
+				GameObject fly=nearest.GetComponent<Home>().getOneUnit();
+				if (fly!=null&&Camera.main.GetComponent<LoadMap>().tutor==false)
+				fly.GetComponent<UnitModel>().makeSpeach(4);
 			}
 			
 		}
@@ -112,9 +112,9 @@ public class Home : MonoBehaviour {
 					
 					if (unitCount==maxCount)
 					{
-						GameObject str=getOneUnit();
-						if (str!=null)
-						str.GetComponent<UnitModel>().makeSpeach(6);
+						GameObject fly=getOneUnit();
+						if (fly!=null)
+						fly.GetComponent<UnitModel>().makeSpeach(6);
 					}
 					
 				}
@@ -205,7 +205,7 @@ public class Home : MonoBehaviour {
 			// gathered from FlyToHome too.
 			if (all) max=this.transform.childCount;
 			int counter=0;
-			Transform str=null;
+			Transform lastSent=null;
 			foreach ( Transform u in this.GetComponentsInChildren<Transform>() )
 		    {
 		    	if (u.gameObject.tag=="unit")
@@ -217,7 +217,7 @@ public class Home : MonoBehaviour {
 		    			u.gameObject.GetComponent<UnitModel>().lastHome=this;
 	    				u.transform.parent= aim.GetComponent<Home>().FlyToHome.transform;
 		    			u.transform.GetComponent<UnitModel>().CurrentState=UnitModel.states.heapfly;
-		    			str=u;
+		    			lastSent=u;
 		    		}
 		    		counter++;
 		    	}
@@ -226,8 +226,8 @@ public class Home : MonoBehaviour {
 			// The flight sound is played only for the player's team and only when music is on.
 			if (counter>0 && Id==1 && Data.musicOff==false)
 			{
-				GameObject fstr=(GameObject)Instantiate(flyAway); 
-				fstr.transform.position=Camera.main.transform.position;
+				GameObject sound=(GameObject)Instantiate(flyAway); 
+				sound.transform.position=Camera.main.transform.position;
 			}
 			
 			
@@ -235,25 +235,25 @@ public class Home : MonoBehaviour {
 			{
 				aim.GetComponent<Home>().iamInAttack=true;
 				aim.GetComponent<Home>().Attacker=this.gameObject;
-				 if (str!=null)
+				 if (lastSent!=null)
 				 {
 				 	// Speech lines: 1 and 5 for an attack on an owned home, 2 for a neutral
 				 	// flower, 3 for a neutral home.
 				 	if (aim.GetComponent<Home>().Id!=0)
 				 	{
-				 		str.GetComponent<UnitModel>().makeSpeach(1);
-				 		GameObject zero=aim.GetComponent<Home>().getOneUnit();
-						if (zero!=null)
-						zero.GetComponent<UnitModel>().makeSpeach(5);
+				 		lastSent.GetComponent<UnitModel>().makeSpeach(1);
+				 		GameObject defender=aim.GetComponent<Home>().getOneUnit();
+						if (defender!=null)
+						defender.GetComponent<UnitModel>().makeSpeach(5);
 						
 				 	}
 				 	else if (aim.name=="Flower")
 				 	{
-				 		str.GetComponent<UnitModel>().makeSpeach(2);				 		
+				 		lastSent.GetComponent<UnitModel>().makeSpeach(2);				 		
 				 	}
 				 	else
 				 	{
-				 		str.GetComponent<UnitModel>().makeSpeach(3);	
+				 		lastSent.GetComponent<UnitModel>().makeSpeach(3);	
 				 	}
 				 }
 			}
@@ -323,46 +323,46 @@ public class Home : MonoBehaviour {
 	 public void makeUnit()
 	{
 		
-		GameObject str=null;
+		GameObject fly=null;
 		
 		// When the player picks a colour other than 0, the player's team and the team holding that
 		// colour swap prefabs and materials.
 		if (startColor==0)
 		 {
-		 	str=(GameObject)Instantiate(unit[Id-1]);
-		 	SetRightMaterial(str,Id-1);
+		 	fly=(GameObject)Instantiate(unit[Id-1]);
+		 	SetRightMaterial(fly,Id-1);
 		 }
 		 else
 		 {
 		 	if (Id==1)
 		 	{
-		 		str=(GameObject)Instantiate(unit[startColor]);
-		 	 	SetRightMaterial(str,startColor);
+		 		fly=(GameObject)Instantiate(unit[startColor]);
+		 	 	SetRightMaterial(fly,startColor);
 		 	}
 		 	else
 		 	{
 		 		if (Id-1==startColor)
 		 		{
-		 			str=(GameObject)Instantiate(unit[0]);
-		 			SetRightMaterial(str,0);
+		 			fly=(GameObject)Instantiate(unit[0]);
+		 			SetRightMaterial(fly,0);
 		 		}
 		 		else
 		 		{
-		 			str=(GameObject)Instantiate(unit[Id-1]);
-		 	 		SetRightMaterial(str,Id-1);
+		 			fly=(GameObject)Instantiate(unit[Id-1]);
+		 	 		SetRightMaterial(fly,Id-1);
 		 		}
 		 	}
 		 }
 		
-			str.GetComponent<UnitModel>().currentHome=this.GetComponent<Home>();
-			str.GetComponent<UnitModel>().myId=this.Id;
+			fly.GetComponent<UnitModel>().currentHome=this.GetComponent<Home>();
+			fly.GetComponent<UnitModel>().myId=this.Id;
 			
-			str.transform.position=this.transform.position;
+			fly.transform.position=this.transform.position;
 			
 			// Units sit at z -1, in front of their home.
-			str.transform.position=new Vector3(this.transform.position.x,this.transform.position.y,-1);
+			fly.transform.position=new Vector3(this.transform.position.x,this.transform.position.y,-1);
 			
-			str.transform.parent=this.gameObject.transform;
+			fly.transform.parent=this.gameObject.transform;
 			recalculateUnitCount();
 	}
 	
@@ -425,7 +425,7 @@ public class Home : MonoBehaviour {
 	{
 		this.iamInAttack=false;
 		int count=0;
-		GameObject minone=null;
+		GameObject nearest=null;
 		float minRadius=10000;
 		foreach ( Transform u in this.gameObject.GetComponentsInChildren<Transform>() )
 	    {
@@ -436,17 +436,17 @@ public class Home : MonoBehaviour {
 	    		float dist=Vector2.Distance(new Vector2(u.position.x,u.position.y),new Vector2(enemy.transform.position.x,enemy.transform.position.y));
 	    		if (dist<minRadius)
 	    		{
-	    			minone=u.gameObject;
+	    			nearest=u.gameObject;
 	    			minRadius=dist;
 	    		}
 	    	}
 	    }
 	    if (count!=0)
 	    {
-	    	minone.GetComponent<UnitModel>().lastState=minone.GetComponent<UnitModel>().CurrentState;
-		    minone.GetComponent<UnitModel>().CurrentState=UnitModel.states.fight;
-		    minone.GetComponent<UnitModel>().myAim=enemy;
-		    minone.GetComponent<UnitModel>().noCollision=true;
+	    	nearest.GetComponent<UnitModel>().lastState=nearest.GetComponent<UnitModel>().CurrentState;
+		    nearest.GetComponent<UnitModel>().CurrentState=UnitModel.states.fight;
+		    nearest.GetComponent<UnitModel>().myAim=enemy;
+		    nearest.GetComponent<UnitModel>().noCollision=true;
 		    
 		    // When the last defender goes out to fight, the home becomes neutral (Id 0) and its
 		    // growth timer resets.
@@ -456,7 +456,7 @@ public class Home : MonoBehaviour {
 		    	Id=0;
 		    	UnitTimer=0;
 		    }
-		    return minone;
+		    return nearest;
 	    }
 	    else
 	    {

@@ -57,10 +57,10 @@ public class LoadMap : MonoBehaviour {
 	    listHomes = new List<LoadHome>();
 		// The map is a resource named by LoadLevelName; when it is missing, no homes are read and
 		// makeLevel still runs with an empty list.
-		var xmlString = (TextAsset)Resources.Load(path);
-		if(xmlString != null)
+		var mapAsset = (TextAsset)Resources.Load(path);
+		if(mapAsset != null)
 		{
-			var reader = new XmlTextReader(new StringReader(xmlString.text));
+			var reader = new XmlTextReader(new StringReader(mapAsset.text));
 			// Clearing the resolver keeps the reader from fetching external DTD or entity
 			// references.
 			reader.XmlResolver = null;

@@ -17,18 +17,18 @@ public class ShowScore : MonoBehaviour {
     /// </summary>
     public void checkScore()
     {
-        int levels = CheckSettings.setting.money;
+        int money = CheckSettings.setting.money;
 
         // Negative counts and counts of 1000 or more leave the display as it was.
-        if (levels >= 0)
+        if (money >= 0)
         {
             // A single digit uses only the middle sprite. Two digits use the middle and right
             // sprites. Three digits use all three.
-            if (levels < 10)
+            if (money < 10)
             {
                 if (number1 != null && number2 != null && number3 != null)
                 {
-                    number2.GetComponent<UISprite>().spriteName = "06-kn-" + levels;
+                    number2.GetComponent<UISprite>().spriteName = "06-kn-" + money;
                     number2.transform.localScale = new Vector3(35, 50, 1);
                     number1.SetActive(false);
                     number2.SetActive(true);
@@ -37,12 +37,12 @@ public class ShowScore : MonoBehaviour {
             }
             else
             {
-                if(levels<100){
+                if(money<100){
                     if (number1 != null && number2 != null && number3 != null)
                     {
-                        number2.GetComponent<UISprite>().spriteName = "06-kn-" + levels.ToString()[0];
+                        number2.GetComponent<UISprite>().spriteName = "06-kn-" + money.ToString()[0];
                         number2.transform.localScale = new Vector3(35, 50, 1);
-                        number3.GetComponent<UISprite>().spriteName = "06-kn-" + levels.ToString()[1];
+                        number3.GetComponent<UISprite>().spriteName = "06-kn-" + money.ToString()[1];
                         number3.transform.localScale = new Vector3(35, 50, 1);
                         number1.SetActive(false);
                         number2.SetActive(true);
@@ -52,15 +52,15 @@ public class ShowScore : MonoBehaviour {
                 }
                 else
                 {
-                    if (levels < 1000)
+                    if (money < 1000)
                     {
                         if (number1 != null && number2 != null && number3 != null)
                         {
-                            number1.GetComponent<UISprite>().spriteName = "06-kn-" + levels.ToString()[0];
+                            number1.GetComponent<UISprite>().spriteName = "06-kn-" + money.ToString()[0];
                             number1.transform.localScale = new Vector3(35, 50, 1);
-                            number2.GetComponent<UISprite>().spriteName = "06-kn-" + levels.ToString()[1];
+                            number2.GetComponent<UISprite>().spriteName = "06-kn-" + money.ToString()[1];
                             number2.transform.localScale = new Vector3(35, 50, 1);
-                            number3.GetComponent<UISprite>().spriteName = "06-kn-" + levels.ToString()[2];
+                            number3.GetComponent<UISprite>().spriteName = "06-kn-" + money.ToString()[2];
                             number3.transform.localScale = new Vector3(35, 50, 1);
                             
                             number1.SetActive(true);

@@ -87,9 +87,9 @@ public class checkEnd : MonoBehaviour {
                 // Pushes the timer far out so Update stops calling checkWin.
                 timer = 100000;
                 //сотрем все облачка с речью
-                foreach (GameObject unit in GameObject.FindGameObjectsWithTag("speach"))
+                foreach (GameObject bubble in GameObject.FindGameObjectsWithTag("speach"))
                 {
-                    Destroy(unit);
+                    Destroy(bubble);
                 }
                 //отключим контроллер
                 Controller.SetActive(false);
