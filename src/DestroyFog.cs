@@ -33,103 +33,103 @@ public class DestroyFog : MonoBehaviour {
 	{
 		if(Camera.main.GetComponent<LoadMap>().tutor)
 		{
-			GameObject tutoron= LoadMap.bigMyHomeTutor;
-			GameObject tutorsm= LoadMap.smalMyHomeTutor;
+			GameObject bigHome= LoadMap.bigMyHomeTutor;
+			GameObject smallHome= LoadMap.smalMyHomeTutor;
 			
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==1)
 			{
-				tutoron.GetComponent<Home>().checkTutor(1);
+				bigHome.GetComponent<Home>().checkTutor(1);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==3)
 			{
-				tutoron.GetComponent<Home>().checkTutor(3);
+				bigHome.GetComponent<Home>().checkTutor(3);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==6)
 			{
-				tutoron.GetComponent<Home>().checkTutor(6);
+				bigHome.GetComponent<Home>().checkTutor(6);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==5)
 			{
-				tutoron.GetComponent<Home>().checkTutor(5);
-				tutorsm.SetActive(true);
+				bigHome.GetComponent<Home>().checkTutor(5);
+				smallHome.SetActive(true);
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==21)
 			{
-				tutoron.GetComponent<Home>().checkTutor(21);
+				bigHome.GetComponent<Home>().checkTutor(21);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==20)
 			{
-				tutoron.GetComponent<Home>().checkTutor(20);
+				bigHome.GetComponent<Home>().checkTutor(20);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==19)
 			{
-				tutoron.GetComponent<Home>().checkTutor(19);
+				bigHome.GetComponent<Home>().checkTutor(19);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==18)
 			{
-				tutoron.GetComponent<Home>().checkTutor(18);
+				bigHome.GetComponent<Home>().checkTutor(18);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==17)
 			{
-				tutoron.GetComponent<Home>().checkTutor(17);
+				bigHome.GetComponent<Home>().checkTutor(17);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==16)
 			{
-				tutoron.GetComponent<Home>().checkTutor(16);
+				bigHome.GetComponent<Home>().checkTutor(16);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==15)
 			{
-				tutoron.GetComponent<Home>().checkTutor(15);
+				bigHome.GetComponent<Home>().checkTutor(15);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==14)
 			{
-				tutoron.GetComponent<Home>().checkTutor(14);
+				bigHome.GetComponent<Home>().checkTutor(14);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==13)
 			{
-				tutoron.GetComponent<Home>().checkTutor(13);
+				bigHome.GetComponent<Home>().checkTutor(13);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==12)
 			{
-				tutoron.GetComponent<Home>().checkTutor(12);
+				bigHome.GetComponent<Home>().checkTutor(12);
 				
 
 			}	
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==11)
 			{
 				GameObject.FindGameObjectWithTag("tutorObjectFlower").GetComponent<makeObjectTutor>().makeObject();
-				tutoron.GetComponent<Home>().checkTutor(11);
+				bigHome.GetComponent<Home>().checkTutor(11);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==10)
 			{
-				tutorsm.GetComponent<Home>().checkTutor(10);
+				smallHome.GetComponent<Home>().checkTutor(10);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==9)
 			{
-				tutorsm.GetComponent<Home>().checkTutor(9);
+				smallHome.GetComponent<Home>().checkTutor(9);
 			}
 			if(Camera.main.GetComponent<LoadMap>().tutorProgres==8)
 			{
-				tutoron.GetComponent<Home>().checkTutor(8);
+				bigHome.GetComponent<Home>().checkTutor(8);
 			}
 		}
 	}

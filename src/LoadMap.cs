@@ -200,18 +200,18 @@ public class LoadMap : MonoBehaviour {
 		foreach(LoadHome LH in listHomes)
 		{
 			Debug.Log(LH.type + " " + LH.team);
-			// Only types 1 and 2 make a home; any other type leaves tmpOBJ null.
-			GameObject tmpOBJ = null;
+			// Only types 1 and 2 make a home; any other type leaves homeRoot null.
+			GameObject homeRoot = null;
 			if(LH.type == 1)
-				tmpOBJ = (GameObject)Instantiate(HomeRabish);
+				homeRoot = (GameObject)Instantiate(HomeRabish);
 			if(LH.type == 2)
-				tmpOBJ = (GameObject)Instantiate(HomeKaka);
-			GameObject Tmp = tmpOBJ.GetComponentInChildren<Home>().gameObject;
+				homeRoot = (GameObject)Instantiate(HomeKaka);
+			GameObject homeObject = homeRoot.GetComponentInChildren<Home>().gameObject;
 			// Every home with a positive team gets its own AI and a fresh Id from 2 upward,
 			// whatever team number the file gives.
 			if(LH.team > 0)
 			{
-				Tmp.GetComponent<Home>().Id = enemyTeam;
+				homeObject.GetComponent<Home>().Id = enemyTeam;
 				GameObject newAI = (GameObject)Instantiate(AI);
 				newAI.GetComponent<AI>().AiId = enemyTeam;
 				// Think time falls in [t/2, t), e.g. thinkTime 4 gives 2 to 4 seconds.
@@ -223,18 +223,18 @@ public class LoadMap : MonoBehaviour {
 			{
 				_user.GetComponent<MouseController>().MZ.notCheckInMap = true;
 				_user.GetComponent<MouseController>().notMove = true;
-				Tmp.GetComponent<Home>().Id = 1;
+				homeObject.GetComponent<Home>().Id = 1;
 				// The camera starts over the player's home, keeping its own depth.
 				Camera.main.transform.position = new Vector3(LH.position.x * this.sizeCoef, LH.position.y*this.sizeCoef, Camera.main.transform.position.z);
 				_user.SetActive(false);
 			}
 			else
-				Tmp.GetComponent<Home>().Id = 0;
-			Tmp.GetComponent<Home>().startCount = LH.count;
-			Tmp.name = "Home_" + index.ToString();
+				homeObject.GetComponent<Home>().Id = 0;
+			homeObject.GetComponent<Home>().startCount = LH.count;
+			homeObject.name = "Home_" + index.ToString();
 			index ++;
-			tmpOBJ.transform.position = new Vector3(LH.position.x * this.sizeCoef, LH.position.y*this.sizeCoef,0);
-			tmpOBJ.transform.rotation = Quaternion.Euler(0,0,UnityEngine.Random.value*360);
+			homeRoot.transform.position = new Vector3(LH.position.x * this.sizeCoef, LH.position.y*this.sizeCoef,0);
+			homeRoot.transform.rotation = Quaternion.Euler(0,0,UnityEngine.Random.value*360);
 		}
 		
 		

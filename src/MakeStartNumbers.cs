@@ -53,26 +53,26 @@ public class MakeStartNumbers : MonoBehaviour
     {
         if (startNumbers.Count > 0)
         {
-            GameObject prov = null;
-            int _provi = 0;
+            GameObject next = null;
+            int nextIndex = 0;
             for (int i = 0; i < startNumbers.Count; i++)
             {
                 // The when and startNumbers lists must match by index. At most one object spawns
                 // per frame, and the last qualifying index wins.
                 if (when[i] > timer)
                 {
-                    prov = startNumbers[i];
-                    _provi = i;
+                    next = startNumbers[i];
+                    nextIndex = i;
                 }
             }
-            if (prov != null)
+            if (next != null)
             {
-                GameObject PromObject = (GameObject)Instantiate(startNumbers[_provi]);
-                PromObject.transform.position = transform.position;
-                PromObject.transform.parent = transform;
+                GameObject number = (GameObject)Instantiate(startNumbers[nextIndex]);
+                number.transform.position = transform.position;
+                number.transform.parent = transform;
                 // Both lists are trimmed together to keep their indices aligned.
-                startNumbers.RemoveAt(_provi);
-                when.RemoveAt(_provi);
+                startNumbers.RemoveAt(nextIndex);
+                when.RemoveAt(nextIndex);
             }
         }
     }

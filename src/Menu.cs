@@ -32,13 +32,13 @@ public class Menu : MonoBehaviour {
     {
         // A null level name counts as "1". One digit shows centred on Number1. Two digits put the
         // tens on Number2 and the units on Number1. Only the first two characters are used.
-        string prov = LoadMap.LoadLevelName;
-        if (prov == null) { prov = "1"; }
-        if (prov.Length <= 1)
+        string levelName = LoadMap.LoadLevelName;
+        if (levelName == null) { levelName = "1"; }
+        if (levelName.Length <= 1)
         {
             if (Number1 != null && Number2 != null)
             {
-                Number1.GetComponent<UISprite>().spriteName = "06-kn-" + prov;
+                Number1.GetComponent<UISprite>().spriteName = "06-kn-" + levelName;
                 Number1.GetComponent<UISprite>().MakePixelPerfect();
                 // The scale is halved after MakePixelPerfect has set the sprite's native size.
                 Number1.transform.localScale = Number1.transform.localScale / 2;
@@ -50,10 +50,10 @@ public class Menu : MonoBehaviour {
         {
             if (Number1 != null && Number2 != null)
             {
-                Number2.GetComponent<UISprite>().spriteName = "06-kn-" + prov[0];
+                Number2.GetComponent<UISprite>().spriteName = "06-kn-" + levelName[0];
                 Number2.GetComponent<UISprite>().MakePixelPerfect();
                 Number2.transform.localScale = Number2.transform.localScale / 2;
-                Number1.GetComponent<UISprite>().spriteName = "06-kn-" + prov[1];
+                Number1.GetComponent<UISprite>().spriteName = "06-kn-" + levelName[1];
                 Number1.GetComponent<UISprite>().MakePixelPerfect();
                 Number1.transform.localScale = Number1.transform.localScale / 2;
 

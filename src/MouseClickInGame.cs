@@ -40,22 +40,22 @@ public class MouseClickInGame : MouseClick {
 
 	public override void lookClick()
 	{
-		Ray ray1 = guiCamera.ScreenPointToRay(Input.mousePosition);
-		RaycastHit[] hits1 = Physics.RaycastAll(ray1);
+		Ray guiRay = guiCamera.ScreenPointToRay(Input.mousePosition);
+		RaycastHit[] guiHits = Physics.RaycastAll(guiRay);
 		// When the GUI camera ray hits anything, map handling is skipped and only the tutorial
 		// check runs.
-		if(hits1.Length <=0)
+		if(guiHits.Length <=0)
 		{
 			// (0,0,-1000) marks "no ground point chosen" and is tested again below.
 			secondHit = new Vector3(0, 0, -1000);
 			Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit[] hits = Physics.RaycastAll(ray);
 			// If no "back" surface is hit, the click counts as the origin.
-			Vector3 clickSt = new Vector3(0,0,0);
+			Vector3 clickPoint = new Vector3(0,0,0);
 			foreach (RaycastHit hit in hits) {
 				if (hit.transform.tag == "back")
 				{
-					clickSt = hit.point;
+					clickPoint = hit.point;
 				}
 				// While fingerTime is positive, a click kills enemy units that are not fighting.
 				if ( fingerTime > 0 && hit.transform.tag == "unit" && hit.transform.GetComponent<UnitModel>().myId != 1 && hit.transform.GetComponent<UnitModel>().CurrentState != UnitModel.states.fight )
@@ -72,7 +72,7 @@ public class MouseClickInGame : MouseClick {
 				{
 					// The distance is measured in the XY plane only. If several homes are in
 					// range, the last one found wins.
-					if(Vector2.Distance(new Vector2(clickSt.x, clickSt.y), new Vector2(homeObj.transform.position.x, homeObj.transform.position.y)) < homeObj.GetComponent<Home>().homeRadius*clickCoef)
+					if(Vector2.Distance(new Vector2(clickPoint.x, clickPoint.y), new Vector2(homeObj.transform.position.x, homeObj.transform.position.y)) < homeObj.GetComponent<Home>().homeRadius*clickCoef)
 					{
 						target = homeObj;
 						
@@ -111,7 +111,7 @@ public class MouseClickInGame : MouseClick {
 			}
 			else if (firstObject != null)
 			{
-				secondHit = clickSt;
+				secondHit = clickPoint;
 				firstObject.GetComponent<Home>().RemoveFade();				
 			}
 			

@@ -24,38 +24,38 @@ public class RandomFlower : MonoBehaviour {
 		if(timer < 0)
 		{
 			timer = FlowerTimer;
-			Vector3 MyPos = new Vector3(0,0,0);
+			Vector3 center = new Vector3(0,0,0);
 			int count = 0;
 			foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
 				if(Home != null)				
 				{
 					count ++;
-					MyPos += Home.transform.position;
+					center += Home.transform.position;
 				}
 			}
 			// With no homes count is zero and the centre becomes NaN, so no spot passes the
 			// checks.
-			MyPos /= count;
+			center /= count;
 			
 			// Up to 100 tries for a spot at least 4 units from every home and inside ±30; if all
 			// fail, nothing spawns this round.
 			for(int randomTry = 0; randomTry < 100; randomTry ++)
 			{
-				bool Rnd = true;
-				Vector3 randomPos = new Vector3(MyPos.x + Random.Range(-15,15), MyPos.y + Random.Range(-15,15), 0);
+				bool freeSpot = true;
+				Vector3 randomPos = new Vector3(center.x + Random.Range(-15,15), center.y + Random.Range(-15,15), 0);
 				foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
 					if(Home != null && Vector3.Distance(randomPos, Home.transform.position) < 4)
 					{
-						Rnd = false;	
+						freeSpot = false;	
 					}
 				}
 				if(Mathf.Abs(randomPos.x) > 30 || Mathf.Abs(randomPos.y) > 30)
-					Rnd = false;
+					freeSpot = false;
 				// Only one item with tagCheck may exist at a time.
-				if(Rnd && GameObject.FindGameObjectWithTag(tagCheck) == null)
+				if(freeSpot && GameObject.FindGameObjectWithTag(tagCheck) == null)
 				{
-					GameObject tmpF = (GameObject)Instantiate(flower);
-					tmpF.transform.position = randomPos;
+					GameObject spawned = (GameObject)Instantiate(flower);
+					spawned.transform.position = randomPos;
 					break;
 				}
 			}

@@ -11,17 +11,17 @@ public class RandomHelp : MonoBehaviour {
 	void Start () {
 		// Both picks run whatever the language, so both lists must be non-empty. Random.Range on
 		// ints excludes Count.
-		string prov = names[Random.Range(0, names.Count)];
-		string provEnglish = namesEnglish[Random.Range(0, namesEnglish.Count)];
+		string helpName = names[Random.Range(0, names.Count)];
+		string helpNameEnglish = namesEnglish[Random.Range(0, namesEnglish.Count)];
 		if (Data.language == "russian")
 		{
-			rusHelp.GetComponent<UISprite>().spriteName = prov;
+			rusHelp.GetComponent<UISprite>().spriteName = helpName;
             rusHelp.transform.localScale = new Vector3(700,510,1);
             engHelp.SetActive(false);
 		}
 		else
 		{
-			engHelp.GetComponent<UISprite>().spriteName = provEnglish;
+			engHelp.GetComponent<UISprite>().spriteName = helpNameEnglish;
             engHelp.transform.localScale = new Vector3(700, 510, 1);
             rusHelp.SetActive(false);
 		}

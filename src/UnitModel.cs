@@ -129,64 +129,64 @@ public class UnitModel : MonoBehaviour {
 				Destroy(text.gameObject);
 			}
 			
-			GameObject text2d2 = (GameObject) GameObject.Instantiate(speachPrefab);
-			text2d2.GetComponent<TweenWithCamera>().aim=this.gameObject;
+			GameObject bubble = (GameObject) GameObject.Instantiate(speachPrefab);
+			bubble.GetComponent<TweenWithCamera>().aim=this.gameObject;
 			// The random z in the range -1 to -4 staggers the depth of overlapping bubbles.
-			text2d2.transform.position = transform.position + new Vector3(0, 0, -1 + UnityEngine.Random.value * -3); 
-			text2d2.transform.parent = transform;
+			bubble.transform.position = transform.position + new Vector3(0, 0, -1 + UnityEngine.Random.value * -3); 
+			bubble.transform.parent = transform;
 			
 			if (Data.language=="russian")
 			{
 				if(type == 1)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = speachAttack[UnityEngine.Random.Range(0, speachAttack.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = speachAttack[UnityEngine.Random.Range(0, speachAttack.Length)];
 				}
 				if(type == 2)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = speachFlower[UnityEngine.Random.Range(0, speachFlower.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = speachFlower[UnityEngine.Random.Range(0, speachFlower.Length)];
 				}
 				if(type == 3)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = speachAttackEmpty[UnityEngine.Random.Range(0, speachAttackEmpty.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = speachAttackEmpty[UnityEngine.Random.Range(0, speachAttackEmpty.Length)];
 				}
 				if(type == 4)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = newHoney[UnityEngine.Random.Range(0, newHoney.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = newHoney[UnityEngine.Random.Range(0, newHoney.Length)];
 				}
 				if(type == 5)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = Defense[UnityEngine.Random.Range(0, Defense.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = Defense[UnityEngine.Random.Range(0, Defense.Length)];
 				}
 				if(type == 6)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = NoPlace[UnityEngine.Random.Range(0, NoPlace.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = NoPlace[UnityEngine.Random.Range(0, NoPlace.Length)];
 				}
 			}
 			else 
 			{
 				if(type == 1)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engSpeachAttack[UnityEngine.Random.Range(0, engSpeachAttack.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engSpeachAttack[UnityEngine.Random.Range(0, engSpeachAttack.Length)];
 				}
 				if(type == 2)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engSpeachFlower[UnityEngine.Random.Range(0, engSpeachFlower.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engSpeachFlower[UnityEngine.Random.Range(0, engSpeachFlower.Length)];
 				}
 				if(type == 3)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engSpeachAttackEmpty[UnityEngine.Random.Range(0, engSpeachAttackEmpty.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engSpeachAttackEmpty[UnityEngine.Random.Range(0, engSpeachAttackEmpty.Length)];
 				}
 				if(type == 4)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engNewHoney[UnityEngine.Random.Range(0, engNewHoney.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engNewHoney[UnityEngine.Random.Range(0, engNewHoney.Length)];
 				}
 				if(type == 5)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engDefense[UnityEngine.Random.Range(0, engDefense.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engDefense[UnityEngine.Random.Range(0, engDefense.Length)];
 				}
 				if(type == 6)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text = engNoPlace[UnityEngine.Random.Range(0, engNoPlace.Length)];
+					bubble.GetComponentInChildren<UILabel>().text = engNoPlace[UnityEngine.Random.Range(0, engNoPlace.Length)];
 				}
 			}
 		}
@@ -211,91 +211,91 @@ public class UnitModel : MonoBehaviour {
 			}
 			
 			
-			GameObject text2d2 = (GameObject) GameObject.Instantiate(speachPrefabTutor);
-			text2d2.GetComponent<TweenWithCamera>().aim=this.gameObject;
-			text2d2.transform.position = transform.position + new Vector3(0, 0, -1);
-			text2d2.transform.parent = transform;
+			GameObject bubble = (GameObject) GameObject.Instantiate(speachPrefabTutor);
+			bubble.GetComponent<TweenWithCamera>().aim=this.gameObject;
+			bubble.transform.position = transform.position + new Vector3(0, 0, -1);
+			bubble.transform.parent = transform;
 			
 			
 			if(type == 1)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			if(type == 2)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=10000f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=10000f;
 			}
 			if(type == 3)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=1f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=1f;
 			}
 			if(type == 4)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=10000f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=10000f;
 			}
 			if(type == 7)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=10000f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=10000f;
 			}
 			if(type == 8)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=1f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=1f;
 			}
 			if(type == 9)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=3f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=3f;
 			}
 			if(type == 10)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 11)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 12)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 13)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=1.5f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=1.5f;
 			}
 			if(type == 14)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 15)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 16)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 17)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=2f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=2f;
 			}
 			if(type == 18)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			if(type == 19)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			if(type == 20)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			if(type == 21)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			if(type == 22)
 			{
-				text2d2.GetComponent<DestroyFog>().destroyTimer=4f;
+				bubble.GetComponent<DestroyFog>().destroyTimer=4f;
 			}
 			
 			
@@ -303,95 +303,95 @@ public class UnitModel : MonoBehaviour {
 			{
 				if(type == 1)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Hi, this is game tutorial!";
+					bubble.GetComponentInChildren<UILabel>().text ="Hi, this is game tutorial!";
 				}
 				if(type == 2)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Touch our heap!";
+					bubble.GetComponentInChildren<UILabel>().text ="Touch our heap!";
 				}
 				if(type == 3)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Good!";
+					bubble.GetComponentInChildren<UILabel>().text ="Good!";
 				}
 				if(type == 4)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Now touch somewere";
+					bubble.GetComponentInChildren<UILabel>().text ="Now touch somewere";
 				}
 				if(type == 5)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Half flies go away";
+					bubble.GetComponentInChildren<UILabel>().text ="Half flies go away";
 				}
 				if(type == 6)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Now find a Rabish Heap";
+					bubble.GetComponentInChildren<UILabel>().text ="Now find a Rabish Heap";
 				}
 				if(type == 7)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Send us to it!";
+					bubble.GetComponentInChildren<UILabel>().text ="Send us to it!";
 				}
 				if(type == 8)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Well Done!";
+					bubble.GetComponentInChildren<UILabel>().text ="Well Done!";
 				}
 				if(type == 9)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Here us 30";
+					bubble.GetComponentInChildren<UILabel>().text ="Here us 30";
 				}
 				if(type == 10)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Here us 18";
+					bubble.GetComponentInChildren<UILabel>().text ="Here us 18";
 				}
 				if(type == 11)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="But we born quicker";
+					bubble.GetComponentInChildren<UILabel>().text ="But we born quicker";
 				}
 				if(type == 12)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Flower near us!!!";
+					bubble.GetComponentInChildren<UILabel>().text ="Flower near us!!!";
 				}
 				if(type == 13)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Capture it!";
+					bubble.GetComponentInChildren<UILabel>().text ="Capture it!";
 				}	
 				
 				if(type == 14)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="And get 1 of 3 bonus";
+					bubble.GetComponentInChildren<UILabel>().text ="And get 1 of 3 bonus";
 				}
 				if(type == 15)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="1.Chack power of 3";
+					bubble.GetComponentInChildren<UILabel>().text ="1.Chack power of 3";
 				}
 				if(type == 16)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="2.Ghost speed";
+					bubble.GetComponentInChildren<UILabel>().text ="2.Ghost speed";
 				}					
 				if(type == 17)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="3.Finger killer";
+					bubble.GetComponentInChildren<UILabel>().text ="3.Finger killer";
 				}
 				if(type == 18)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Now we nead to fight!";
+					bubble.GetComponentInChildren<UILabel>().text ="Now we nead to fight!";
 				}
 				if(type == 19)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Drag map to find enemy";
+					bubble.GetComponentInChildren<UILabel>().text ="Drag map to find enemy";
 				}						
 				
 				
 				
 				if(type == 20)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Send units to enemy heap";
+					bubble.GetComponentInChildren<UILabel>().text ="Send units to enemy heap";
 				}
 				if(type == 21)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Remember, fly for fly!";
+					bubble.GetComponentInChildren<UILabel>().text ="Remember, fly for fly!";
 				}
 				if(type == 22)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Good Luck!";
+					bubble.GetComponentInChildren<UILabel>().text ="Good Luck!";
 				}	
 				
 				
@@ -401,95 +401,95 @@ public class UnitModel : MonoBehaviour {
 			{
 				if(type == 1)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Приветствуем в обучении";
+					bubble.GetComponentInChildren<UILabel>().text ="Приветствуем в обучении";
 				}
 				if(type == 2)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Нажми на эту кучку";
+					bubble.GetComponentInChildren<UILabel>().text ="Нажми на эту кучку";
 				}
 				if(type == 3)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Отлично!";
+					bubble.GetComponentInChildren<UILabel>().text ="Отлично!";
 				}
 				if(type == 4)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Теперь нажми где нибудь";
+					bubble.GetComponentInChildren<UILabel>().text ="Теперь нажми где нибудь";
 				}
 				if(type == 5)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Половина улетела";
+					bubble.GetComponentInChildren<UILabel>().text ="Половина улетела";
 				}
 				if(type == 6)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Найди мусорку";
+					bubble.GetComponentInChildren<UILabel>().text ="Найди мусорку";
 				}
 				if(type == 7)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Пошли нас туда сейчас";
+					bubble.GetComponentInChildren<UILabel>().text ="Пошли нас туда сейчас";
 				}
 				if(type == 8)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Молодца!";
+					bubble.GetComponentInChildren<UILabel>().text ="Молодца!";
 				}
 				if(type == 9)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Тут нас 30";
+					bubble.GetComponentInChildren<UILabel>().text ="Тут нас 30";
 				}
 				if(type == 10)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="А тут 18";
+					bubble.GetComponentInChildren<UILabel>().text ="А тут 18";
 				}
 				if(type == 11)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Но быстрей рождаемся";
+					bubble.GetComponentInChildren<UILabel>().text ="Но быстрей рождаемся";
 				}
 				if(type == 12)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Рядом цветок!!!";
+					bubble.GetComponentInChildren<UILabel>().text ="Рядом цветок!!!";
 				}
 				if(type == 13)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Захвати его!";
+					bubble.GetComponentInChildren<UILabel>().text ="Захвати его!";
 				}	
 				
 				if(type == 14)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Получи 1 из 3 бонусов";
+					bubble.GetComponentInChildren<UILabel>().text ="Получи 1 из 3 бонусов";
 				}
 				if(type == 15)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="1.Чак в 3 раза сильней";
+					bubble.GetComponentInChildren<UILabel>().text ="1.Чак в 3 раза сильней";
 				}
 				if(type == 16)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="2.Скорость духа";
+					bubble.GetComponentInChildren<UILabel>().text ="2.Скорость духа";
 				}					
 				if(type == 17)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="3.Убивание пальцем";
+					bubble.GetComponentInChildren<UILabel>().text ="3.Убивание пальцем";
 				}
 				if(type == 18)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Отлично, может в бой?";
+					bubble.GetComponentInChildren<UILabel>().text ="Отлично, может в бой?";
 				}
 				if(type == 19)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Найди врагов на карте";
+					bubble.GetComponentInChildren<UILabel>().text ="Найди врагов на карте";
 				}						
 				
 				
 				
 				if(type == 20)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Пошли мух на их кучу";
+					bubble.GetComponentInChildren<UILabel>().text ="Пошли мух на их кучу";
 				}
 				if(type == 21)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Помни, муха за муху!";
+					bubble.GetComponentInChildren<UILabel>().text ="Помни, муха за муху!";
 				}
 				if(type == 22)
 				{
-					text2d2.GetComponentInChildren<UILabel>().text ="Удачи!";
+					bubble.GetComponentInChildren<UILabel>().text ="Удачи!";
 				}	
 				
 			}
@@ -713,11 +713,11 @@ public class UnitModel : MonoBehaviour {
 	{
 		GameObject fogobj = (GameObject)GameObject.Instantiate(fog);
 		fogobj.transform.position=this.transform.position;
-		int fly = UnityEngine.Random.Range(0,24);
-		if(fly<6)
+		int hlop = UnityEngine.Random.Range(0,24);
+		if(hlop<6)
 		{
-			GameObject flyPref = (GameObject)GameObject.Instantiate(Hlops[fly]);
-			flyPref.transform.position=this.transform.position+new Vector3(0,0,-0.05f);
+			GameObject hlopObj = (GameObject)GameObject.Instantiate(Hlops[hlop]);
+			hlopObj.transform.position=this.transform.position+new Vector3(0,0,-0.05f);
 		}
 		
 		if(!Data.musicOff)

@@ -25,13 +25,13 @@ public class WriteGuiText : MonoBehaviour {
 			count = 2;
 			string[] words = stringToWrite.Split(' ');
 			string tmp = string.Empty;
-			int bs = 0;
+			int secondLineStart = 0;
 			if (words.Length > 1) {
 				foreach (string word in words){
-					// bs holds tmp's length before each word is tried, so after the break it is
-					// where the first word that didn't fit starts. For "hello there my friend", bs
-					// = 12 and str2 = "my friend".
-					bs = tmp.Length;
+					// secondLineStart holds tmp's length before each word is tried, so after the break
+					// it is where the first word that didn't fit starts. For "hello there my friend",
+					// secondLineStart = 12 and str2 = "my friend".
+					secondLineStart = tmp.Length;
 					if (tmp.Length + word.Length +1 < 15 ) {
 						tmp = tmp + word + " ";
 					}else{
@@ -41,7 +41,7 @@ public class WriteGuiText : MonoBehaviour {
 			}
 
 			str1 = tmp;
-			str2 = stringToWrite.Substring(bs, stringToWrite.Length -bs);
+			str2 = stringToWrite.Substring(secondLineStart, stringToWrite.Length -secondLineStart);
 		}
 
 		// The tween target is set from the camera zoom at start, so it ends at the same size that

@@ -112,8 +112,8 @@ public class checkEnd : MonoBehaviour {
                 Data.save(Convert.ToInt32(LoadMap.LoadLevelName) + 1, true);
                     if (!Data.musicOff)
                     {
-                        GameObject PromObject = (GameObject)Instantiate(goodEndMusic);
-                        PromObject.transform.position = Camera.main.transform.position;
+                        GameObject endMusic = (GameObject)Instantiate(goodEndMusic);
+                        endMusic.transform.position = Camera.main.transform.position;
 
                         Camera.main.GetComponent<AudioSource>().Stop();
                     }
@@ -131,8 +131,8 @@ public class checkEnd : MonoBehaviour {
 				}
                 if (!Data.musicOff)
                 {
-                    GameObject PromObject = (GameObject)Instantiate(budEndMusic);
-                    PromObject.transform.position = Camera.main.transform.position;
+                    GameObject endMusic = (GameObject)Instantiate(budEndMusic);
+                    endMusic.transform.position = Camera.main.transform.position;
 
                     Camera.main.GetComponent<AudioSource>().Stop();
                 }

@@ -11,7 +11,7 @@ public class make8x9levels : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        int Nomber = 1;
+        int number = 1;
         for (int i = 0; i < 9; i++)
         {
             for (int j = 0; j < 8; j++)
@@ -20,9 +20,9 @@ public class make8x9levels : MonoBehaviour {
                 go.transform.parent = panel.transform;
                 go.transform.localPosition = new Vector3(i * 80 + 40 - Screen.width/2f, -j * 60 - 40 + Screen.height/2f);
                 go.transform.localScale = new Vector3(1, 1, 1);
-                go.GetComponentInChildren<UILabel>().text = Nomber.ToString();
+                go.GetComponentInChildren<UILabel>().text = number.ToString();
                      
-                Nomber++;
+                number++;
             }
         }
     }

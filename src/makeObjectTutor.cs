@@ -13,8 +13,8 @@ public class makeObjectTutor : MonoBehaviour {
     /// </summary>
     public void makeObject()
     {
-        GameObject PromObject = (GameObject)Instantiate(inst);
-        PromObject.transform.position = this.transform.position;
+        GameObject copy = (GameObject)Instantiate(inst);
+        copy.transform.position = this.transform.position;
     }
 	// Update is called once per frame
 	void Update () {
