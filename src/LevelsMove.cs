@@ -20,7 +20,7 @@ public class LevelsMove : MonoBehaviour {
 	/// Swiping right brings in the previous panel. At index 0 it only clears iCantMove, so the next
 	/// swipe is accepted.
 	/// </summary>
-	IEnumerator nextRigt(){
+	IEnumerator nextRight(){
 		if (currentIndex - 1 >= 0) {
 			foreach (var mtp in panels[currentIndex].GetComponentsInChildren<MoveToPosition>()) {
 				mtp.startMovingRightOut ();
@@ -46,7 +46,7 @@ public class LevelsMove : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Mirror of nextRigt: tiles "1" to "8" enter in turn. On the last panel it only clears
+	/// Mirror of nextRight: tiles "1" to "8" enter in turn. On the last panel it only clears
 	/// iCantMove.
 	/// </summary>
 	IEnumerator nextLeft(){
@@ -86,7 +86,7 @@ public class LevelsMove : MonoBehaviour {
 				}
 				if(Input.mousePosition.x - lastMousePosition.x > minX && iCantMove == false){
 					iCantMove = true;
-					StartCoroutine(nextRigt());
+					StartCoroutine(nextRight());
 				}
 			}
 			lastMousePosition = Input.mousePosition;

@@ -11,7 +11,7 @@ public class MouseClickInGame : MouseClick {
 	/// The second object.
 	/// второй обьект в котором выполняется действие и первого обьекта
 	/// </summary>
-	private GameObject secongObject;
+	private GameObject secondObject;
 	/// <summary>
 	/// The second hit.
 	/// Второй щелчок в центрах мира
@@ -86,7 +86,7 @@ public class MouseClickInGame : MouseClick {
 				// the next click on a home sets the destination.
 				if(firstObject != null)
 				{
-					secongObject = target;
+					secondObject = target;
 					target.GetComponent<Home>().showGoInMe();
 					firstObject.GetComponent<Home>().RemoveFade();				
 					
@@ -115,20 +115,20 @@ public class MouseClickInGame : MouseClick {
 				firstObject.GetComponent<Home>().RemoveFade();				
 			}
 			
-			if(firstObject != null && secongObject != null)
+			if(firstObject != null && secondObject != null)
 			{
 				// Clicking the selected home again clears the selection without sending.
-				if(firstObject != secongObject)
+				if(firstObject != secondObject)
 				{
 					checkTutor(firstObject, 2);
 					GameObject fog = (GameObject)Instantiate(flyFog);
 					fog.transform.position = firstObject.transform.position;
 					fog.transform.parent = firstObject.transform.parent;
-					fog.GetComponent<showGo>().startmove(secongObject.transform.position);
-					firstObject.GetComponent<Home>().makeHeap(secongObject, secongObject.transform.position);
+					fog.GetComponent<showGo>().startmove(secondObject.transform.position);
+					firstObject.GetComponent<Home>().makeHeap(secondObject, secondObject.transform.position);
 				}
 				firstObject = null;
-				secongObject = null;
+				secondObject = null;
 			}
 			else if (firstObject != null && secondHit != new Vector3(0,0,-1000))
 			{
@@ -162,8 +162,8 @@ public class MouseClickInGame : MouseClick {
 				LoadMap.bigMyHomeTutor.GetComponent<Home>().checkTutor(Camera.main.GetComponent<LoadMap>().tutorProgres);
 			}
 			
-			// tp 2 is only passed when secongObject is set.
-			if(tp == 2 && secongObject.GetComponent<Home>().maxCount == 18 && Camera.main.GetComponent<LoadMap>().tutorProgres <9)
+			// tp 2 is only passed when secondObject is set.
+			if(tp == 2 && secondObject.GetComponent<Home>().maxCount == 18 && Camera.main.GetComponent<LoadMap>().tutorProgres <9)
 			{
 				Destroy(GameObject.FindWithTag("speach"));
 				LoadMap.bigMyHomeTutor.GetComponent<Home>().checkTutor(Camera.main.GetComponent<LoadMap>().tutorProgres);

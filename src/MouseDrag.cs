@@ -9,7 +9,7 @@ public class MouseDrag : MonoBehaviour {
 	
 	public float stopAcel;
 	
-	private Vector2 leftBotomMap;
+	private Vector2 leftBottomMap;
 	private Vector2 rightUpMap;
 	private Vector2 halfScreen;
 	
@@ -33,7 +33,7 @@ public class MouseDrag : MonoBehaviour {
 			float minusx=(back.transform.localScale.x/2);
 			float minusy=(back.transform.localScale.y/2);
 			rightUpMap=new Vector2(back.transform.position.x+minusx,back.transform.position.y+minusy);
-			leftBotomMap=new Vector2(back.transform.position.x-minusx,back.transform.position.y-minusy);
+			leftBottomMap=new Vector2(back.transform.position.x-minusx,back.transform.position.y-minusy);
 		}
 		
 		
@@ -117,7 +117,7 @@ public class MouseDrag : MonoBehaviour {
 		{
 			delta=new Vector3(0,delta.y,delta.z);
 		}
-		if ((camera.transform.position.x-halfScreen.x+_delta.x)<leftBotomMap.x)
+		if ((camera.transform.position.x-halfScreen.x+_delta.x)<leftBottomMap.x)
 		{
 			delta=new Vector3(0,delta.y,delta.z);
 		}
@@ -125,7 +125,7 @@ public class MouseDrag : MonoBehaviour {
 		{
 			delta=new Vector3(delta.x,0,delta.z);
 		}
-		if ((camera.transform.position.y-halfScreen.y+_delta.y)<leftBotomMap.y)
+		if ((camera.transform.position.y-halfScreen.y+_delta.y)<leftBottomMap.y)
 		{
 			delta=new Vector3(delta.x,0,delta.z);
 		}

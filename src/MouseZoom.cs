@@ -14,7 +14,7 @@ public class MouseZoom : MonoBehaviour {
 	private float newSize;
 	private float speed;
 	private GameObject back;
-	private Vector2 leftBotomMap;
+	private Vector2 leftBottomMap;
 	private Vector2 rightUpMap;
 	private Vector2 halfScreen;
 	
@@ -31,7 +31,7 @@ public class MouseZoom : MonoBehaviour {
 			float minusx=(back.transform.localScale.x/2);
 			float minusy=(back.transform.localScale.y/2);
 			rightUpMap=new Vector2(back.transform.position.x+minusx,back.transform.position.y+minusy);
-			leftBotomMap=new Vector2(back.transform.position.x-minusx,back.transform.position.y-minusy);
+			leftBottomMap=new Vector2(back.transform.position.x-minusx,back.transform.position.y-minusy);
 		}
 	}
 	
@@ -131,17 +131,17 @@ public class MouseZoom : MonoBehaviour {
 		{
 			delta+=new Vector3((rightUpMap.x-camera.transform.position.x-halfScreen.x),0,0);
 		}
-		if ((camera.transform.position.x-halfScreen.x)<leftBotomMap.x)
+		if ((camera.transform.position.x-halfScreen.x)<leftBottomMap.x)
 		{
-			delta+=new Vector3((leftBotomMap.x)-(camera.transform.position.x-halfScreen.x),0,0);
+			delta+=new Vector3((leftBottomMap.x)-(camera.transform.position.x-halfScreen.x),0,0);
 		}
 		if ((camera.transform.position.y+halfScreen.y)>rightUpMap.y)
 		{
 			delta+=new Vector3(0,rightUpMap.y-(camera.transform.position.y+halfScreen.y),0);
 		}
-		if ((camera.transform.position.y-halfScreen.y)<leftBotomMap.y)
+		if ((camera.transform.position.y-halfScreen.y)<leftBottomMap.y)
 		{
-			delta+=new Vector3(0,leftBotomMap.y-(camera.transform.position.y-halfScreen.y),0);
+			delta+=new Vector3(0,leftBottomMap.y-(camera.transform.position.y-halfScreen.y),0);
 		}
 	
 		

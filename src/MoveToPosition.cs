@@ -13,7 +13,7 @@ public class MoveToPosition : MonoBehaviour {
 	private bool iAmMoving;
 	public float time;
 	private float timer;
-	private Vector3 dirrection;
+	private Vector3 direction;
 	private float speed;
 	public bool writeTo;
 	public bool writeFromR;
@@ -29,12 +29,12 @@ public class MoveToPosition : MonoBehaviour {
 			if(timer>0){
 				float dist = Vector3.Distance(currentTo,transform.localPosition);
 				if(dist > speed*Time.deltaTime){
-					transform.localPosition+=speed*Time.deltaTime*dirrection;
+					transform.localPosition+=speed*Time.deltaTime*direction;
 				}else{
 					// Inside the final step it moves only dist*deltaTime, a fraction of the gap,
 					// so it does not pass currentTo. The exact position is set when the timer
 					// ends.
-					transform.localPosition+=dist*Time.deltaTime*dirrection;
+					transform.localPosition+=dist*Time.deltaTime*direction;
 				}
 				timer-=Time.deltaTime;
 			}else{
@@ -64,7 +64,7 @@ public class MoveToPosition : MonoBehaviour {
 		transform.localPosition = currentFrom;
 		// A distance of 10 with time 0.5 gives 20 units per second. time must be nonzero.
 		speed = Vector3.Distance (currentTo, currentFrom) / time;
-		dirrection = (currentTo - currentFrom).normalized;
+		direction = (currentTo - currentFrom).normalized;
 		timer = time;
 	}
 	public void startMovingLeftOut(){
@@ -72,7 +72,7 @@ public class MoveToPosition : MonoBehaviour {
 		currentTo = FromLeft;
 		iAmMoving = true;
 		speed = Vector3.Distance (currentTo, currentFrom) / time;
-		dirrection = (currentTo - currentFrom).normalized;
+		direction = (currentTo - currentFrom).normalized;
 		timer = time;
 	}
 	public void startMovingRight(){
@@ -81,7 +81,7 @@ public class MoveToPosition : MonoBehaviour {
 		iAmMoving = true;
 		transform.localPosition = currentFrom;
 		speed = Vector3.Distance (currentTo, currentFrom) / time;
-		dirrection = (currentTo - currentFrom).normalized;
+		direction = (currentTo - currentFrom).normalized;
 		timer = time;
 	}
 	public void startMovingRightOut(){
@@ -89,7 +89,7 @@ public class MoveToPosition : MonoBehaviour {
 		currentTo = FromRight;
 		iAmMoving = true;
 		speed = Vector3.Distance (currentTo, currentFrom) / time;
-		dirrection = (currentTo - currentFrom).normalized;
+		direction = (currentTo - currentFrom).normalized;
 		timer = time;
 	}
 }

@@ -12,7 +12,7 @@ public class Pautina : MonoBehaviour {
 	public float timeScaleCollider;
 	private float timerScaleCollider;
 	private float speedCollider;
-	private bool way;
+	private bool growing;
 	
 	public List<GameObject> units;
 	
@@ -44,14 +44,14 @@ public class Pautina : MonoBehaviour {
 		// seconds of life.
 		if(timeStart - timerOut > outSpeed && timerOut > outSpeed)
 		{
-			if(!way)
+			if(!growing)
 				GetComponent<BoxCollider>().size -= new Vector3(speedCollider, speedCollider, 0)*Time.deltaTime;
 			else
 				GetComponent<BoxCollider>().size += new Vector3(speedCollider, speedCollider, 0)*Time.deltaTime;
 			timerScaleCollider -= Time.deltaTime;
 			if(timerScaleCollider < 0)
 			{
-				way = !way;
+				growing = !growing;
 				timerScaleCollider = timeScaleCollider;
 			}
 		}

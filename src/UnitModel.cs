@@ -62,7 +62,7 @@ public class UnitModel : MonoBehaviour {
 	public bool fastHomeComegoust=false;
 	public GameObject fog;
 	public GameObject[] musicSpeach;
-	private bool flyImmidiatelyToHome = false;
+	private bool flyImmediatelyToHome = false;
 	private float stopSpeedTimer=0.5f;
 	private Vector3 lastMyPosition;
 	public GameObject[] Hlops;
@@ -86,7 +86,7 @@ public class UnitModel : MonoBehaviour {
 		stopSpeedTimer=0.5f;
 	}
 	/// <summary>
-	/// The offset from home is captured now so that freFlying keeps this fly's position within the
+	/// The offset from home is captured now so that freeFlying keeps this fly's position within the
 	/// group at the target.
 	/// </summary>
 	public void goAwayFree(Vector3 away)
@@ -533,7 +533,7 @@ public class UnitModel : MonoBehaviour {
 		}
 		if (CurrentState==states.freefly)
 		{
-			freFlying();
+			freeFlying();
 			if(speed!=normalSpeed)
 			{
 				fastHomeComegoust=true;
@@ -548,16 +548,16 @@ public class UnitModel : MonoBehaviour {
 		// belongs to it and the fly is not on a free flight.
 		if(transform.parent!=currentHome.transform)
 		{
-			if(!flyImmidiatelyToHome)
+			if(!flyImmediatelyToHome)
 			{
 				watchNewPointNear=true;
-				flyImmidiatelyToHome=true;
+				flyImmediatelyToHome=true;
 			}
 			if (Vector2.Distance(new Vector2(transform.position.x,transform.position.y),new Vector2(currentHome.transform.position.x,currentHome.transform.position.y))<currentHome.radius
 			    && CurrentState!=states.freefly&&currentHome.Id==myId)
 			{
 				transform.parent=currentHome.transform;
-				flyImmidiatelyToHome=false;
+				flyImmediatelyToHome=false;
 			}
 		}
 		if (chackTimer>0)
@@ -607,7 +607,7 @@ public class UnitModel : MonoBehaviour {
 	/// the way back it rejoins the heap once it is within twice the radius, unless checkParent
 	/// started a fight.
 	/// </summary>
-	private void freFlying()
+	private void freeFlying()
 	{
 		transform.position+=(freePoint+deltaFromHome-transform.position).normalized*speed*Time.deltaTime;;
 		if (!back)
@@ -729,7 +729,7 @@ public class UnitModel : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Runs only within twice the home radius. parentCheckState records the outcome for freFlying:
+	/// Runs only within twice the home radius. parentCheckState records the outcome for freeFlying:
 	/// 1 means a neutral heap was claimed, 2 means the heap is already ours, 3 means the enemy heap
 	/// had no defender and was reset to neutral, and 4 means a fight began. Values below 4 mean
 	/// this fly may join the heap.
