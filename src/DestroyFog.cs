@@ -13,7 +13,6 @@ public class DestroyFog : MonoBehaviour {
 		// When the countdown passes zero, the tutorial step is checked before the object is
 		// destroyed.
 		destroyTimer-=Time.deltaTime;
-		float disanceProcent = destroyTimer/startTime;
 		if(destroyTimer<0){
 			checkTutor();
 			Destroy(this.gameObject);

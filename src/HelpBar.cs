@@ -156,7 +156,7 @@ public class HelpBar : MonoBehaviour {
 			// Bars are stacked cumulatively, each drawn from the centre, so later, longer bars sit
 			// behind earlier ones through increasing z.
 			planes[i].transform.localScale=new Vector3(s*2,18,0);
-			planes[i].transform.localPosition=new Vector3(0,0,i*1);
+			planes[i].transform.localPosition=new Vector3(0,0,i);
 		}
 	}
 }

@@ -354,10 +354,8 @@ public class Home : MonoBehaviour {
 		 	}
 		 }
 		
-			fly.GetComponent<UnitModel>().currentHome=this.GetComponent<Home>();
+			fly.GetComponent<UnitModel>().currentHome=this;
 			fly.GetComponent<UnitModel>().myId=this.Id;
-			
-			fly.transform.position=this.transform.position;
 			
 			// Units sit at z -1, in front of their home.
 			fly.transform.position=new Vector3(this.transform.position.x,this.transform.position.y,-1);
@@ -393,8 +391,7 @@ public class Home : MonoBehaviour {
 	{
 		
 		// A random point in a square of side 2*radius around the home, not a circle, at z 0.
-		Vector3 v3=new Vector3((Random.value-0.5f)*2*radius+this.transform.position.x,(Random.value-0.5f)*2*radius+this.transform.position.y,0);
-		return v3;
+		return new Vector3((Random.value-0.5f)*2*radius+this.transform.position.x,(Random.value-0.5f)*2*radius+this.transform.position.y,0);
 	}
 	
 

@@ -111,7 +111,7 @@ public class MouseZoom : MonoBehaviour {
 				// throws.
 				GameObject.FindGameObjectWithTag("user").GetComponent<MouseController>().notMove=false;
 			}
-			halfScreen=new Vector2((camera.GetComponent<Camera>().orthographicSize)*(float)Screen.width/Screen.height,(camera.GetComponent<Camera>().orthographicSize));
+			halfScreen=new Vector2(camera.orthographicSize*(float)Screen.width/Screen.height,camera.orthographicSize);
 			if (!notCheckInMap)
 			{
 				inMap();

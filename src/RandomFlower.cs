@@ -4,7 +4,6 @@ public class RandomFlower : MonoBehaviour {
 	
 	public float FlowerTimer;
 	public float timer;
-	private int randomTry;
 	public GameObject flower;
 	public string tagCheck;
 	public static bool noFlower;

@@ -609,7 +609,7 @@ public class UnitModel : MonoBehaviour {
 	/// </summary>
 	private void freeFlying()
 	{
-		transform.position+=(freePoint+deltaFromHome-transform.position).normalized*speed*Time.deltaTime;;
+		transform.position+=(freePoint+deltaFromHome-transform.position).normalized*speed*Time.deltaTime;
 		if (!back)
 		{
 			if (Vector2.Distance(new Vector2(transform.position.x,transform.position.y),new Vector2(freePoint.x+deltaFromHome.x,freePoint.y+deltaFromHome.y))<2f)
@@ -757,7 +757,7 @@ public class UnitModel : MonoBehaviour {
 			}
 			if(currentHome.Id!=0 && currentHome.Id!=myId)
 			{
-				GameObject aim = currentHome.GetComponent<Home>().getUnitForFight(this.gameObject);
+				GameObject aim = currentHome.getUnitForFight(this.gameObject);
 				
 				// An enemy heap with no unit left to fight loses its owner and its spawn timer.
 				// The fly becomes nearHome, and the next pass may claim the heap for myId.

@@ -78,15 +78,15 @@ public class WriteGuiText : MonoBehaviour {
 				symWidth = (int)(6.5f * Screen.width / 854f);
 			}
 			if (count == 1) {
-				Vector3 scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str1.Length/2*symWidth,(float)(int)(16f * Screen.width / 854f),0);
+				Vector3 scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str1.Length/2*symWidth,(int)(16f * Screen.width / 854f),0);
 				// GUI coordinates start at the top of the screen and screen points start at the
 				// bottom, so y is flipped.
 				GUI.Label(new Rect(scr.x, (Screen.height - scr.y), 100, 40), str1, nStyle);
 			}
 			if (count == 2) {
-				Vector3 scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str1.Length/2*symWidth,(float)(int)(24f * Screen.width / 854f),0);
+				Vector3 scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str1.Length/2*symWidth,(int)(24f * Screen.width / 854f),0);
 				GUI.Label(new Rect(scr.x, (Screen.height - scr.y), 100, 40), str1, nStyle);
-				scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str2.Length/2*symWidth,(float)(int)(8f * Screen.width / 854f),0);
+				scr = Camera.mainCamera.WorldToScreenPoint(posCenterLine.transform.position) + new Vector3(-str2.Length/2*symWidth,(int)(8f * Screen.width / 854f),0);
 				GUI.Label(new Rect(scr.x, (Screen.height - scr.y), 100, 40), str2, nStyle);
 			}
 		}
