@@ -152,33 +152,33 @@ public class LoadMap : MonoBehaviour {
 	/// </summary>
 	public GameObject findBigHomeTutor()
 	{
-		foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home"))
+		foreach(GameObject homeObj in GameObject.FindGameObjectsWithTag("home"))
 		{
-			if(Home.GetComponent<Home>().Id == 1 && Home.GetComponent<Home>().maxCount == 30)
+			if(homeObj.GetComponent<Home>().Id == 1 && homeObj.GetComponent<Home>().maxCount == 30)
 			{
-				return Home;
+				return homeObj;
 			}
 		}
 		return null;
 	}
 	public GameObject findSmallHomeTutor()
 	{
-		foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home"))
+		foreach(GameObject homeObj in GameObject.FindGameObjectsWithTag("home"))
 		{
-			if(Home.GetComponent<Home>().maxCount == 18)
+			if(homeObj.GetComponent<Home>().maxCount == 18)
 			{
-				return Home;
+				return homeObj;
 			}
 		}
 		return null;
 	}
 	public GameObject findEnemyHomeTutor()
 	{
-		foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home"))
+		foreach(GameObject homeObj in GameObject.FindGameObjectsWithTag("home"))
 		{
-			if(Home.GetComponent<Home>().Id == 2 && Home.GetComponent<Home>().maxCount == 30)
+			if(homeObj.GetComponent<Home>().Id == 2 && homeObj.GetComponent<Home>().maxCount == 30)
 			{
-				return Home;
+				return homeObj;
 			}
 		}
 		return null;

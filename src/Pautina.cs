@@ -62,13 +62,13 @@ public class Pautina : MonoBehaviour {
 	{
 		// Zero size stops the web catching more units while it shrinks away.
 		GetComponent<BoxCollider>().size = new Vector3(0,0,0);
-		foreach(GameObject Unit in units)
+		foreach(GameObject unit in units)
 		{
 			// A fly that died in the web is gone; the others still go free.
-			if(Unit == null)
+			if(unit == null)
 				continue;
-			Unit.GetComponent<UnitModel>().inPaut = false;
-			Unit.GetComponent<UnitModel>().speed = Unit.GetComponent<UnitModel>().normalSpeed;
+			unit.GetComponent<UnitModel>().inPaut = false;
+			unit.GetComponent<UnitModel>().speed = unit.GetComponent<UnitModel>().normalSpeed;
 		}
 		gameObject.GetComponent<TweenScale>().enabled = true;
 		gameObject.GetComponent<TweenScale>().Play(false);

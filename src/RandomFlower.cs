@@ -25,11 +25,11 @@ public class RandomFlower : MonoBehaviour {
 			timer = FlowerTimer;
 			Vector3 center = new Vector3(0,0,0);
 			int count = 0;
-			foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
-				if(Home != null)				
+			foreach(GameObject homeObj in GameObject.FindGameObjectsWithTag("home")) {
+				if(homeObj != null)				
 				{
 					count ++;
-					center += Home.transform.position;
+					center += homeObj.transform.position;
 				}
 			}
 			// With no homes count is zero and the centre becomes NaN, so no spot passes the
@@ -42,8 +42,8 @@ public class RandomFlower : MonoBehaviour {
 			{
 				bool freeSpot = true;
 				Vector3 randomPos = new Vector3(center.x + Random.Range(-15,15), center.y + Random.Range(-15,15), 0);
-				foreach(GameObject Home in GameObject.FindGameObjectsWithTag("home")) {
-					if(Home != null && Vector3.Distance(randomPos, Home.transform.position) < 4)
+				foreach(GameObject homeObj in GameObject.FindGameObjectsWithTag("home")) {
+					if(homeObj != null && Vector3.Distance(randomPos, homeObj.transform.position) < 4)
 					{
 						freeSpot = false;	
 					}
